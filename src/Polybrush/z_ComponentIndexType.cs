@@ -1,0 +1,11 @@
+using System;
+
+namespace Polybrush
+{
+	public enum z_ComponentIndexType
+	{
+		Vector = 0,
+		Color = 1,
+		Index = 2,
+	}
+}

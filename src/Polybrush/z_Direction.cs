@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+
+namespace Polybrush
+{
+	/// <summary>
+	/// Stored as integers, so new members go at the end.
+	/// </summary>
+	public enum z_Direction
+	{
+		BrushNormal,
+		VertexNormal,
+		Up,
+		Right,
+		Forward,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Polybrush
+{
+	public interface z_IValid
+	{
+		bool IsValid
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Polybrush
+{
+	public enum z_MirrorCoordinateSpace
+	{
+		World,
+		Camera
+	}
+}

@@ -1,0 +1,10 @@
+namespace Polybrush
+{
+	public enum z_ModelSource
+	{
+		Imported,
+		Asset,
+		Scene,
+		AdditionalVertexStreams
+	}
+}

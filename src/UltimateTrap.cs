@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Ultimate trap form; it adds no behaviour yet.
+/// </summary>
+public class UltimateTrap : BougnouxUltimate
+{
+
+}
