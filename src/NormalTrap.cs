@@ -19,6 +19,7 @@ public class NormalTrap : BougnouxEffects
         Destroy(rb);
         colliderTriggerTrap.enabled = true;
         // It leaves the followers list, so it no longer counts as one of the player's group.
+        isWithPlayer = false;
         if (MainScript.m_MainScript.bougnouxFollower.Contains(this.gameObject))
         {
             MainScript.m_MainScript.bougnouxFollower.Remove(this.gameObject);

@@ -35,14 +35,18 @@ public class WaveManager : MonoBehaviour
         // this list.
         if (ennemyList.Count <= 0 && lastEnnemySpawned && MainScript.m_MainScript.isInNightMode)
         {
-            // After the last wave actualWaveInt equals waves.Length, so from then on day never
-            // returns here.
+            // After the last wave actualWaveInt equals waves.Length: the victory menu shows and day
+            // does not return.
             if (actualWaveInt < (waves.Length)) // test si toute les waves sont passée pour eviter un out of range
             {
                 if (canPassDayMode)
                 {
                     StartCoroutine(waitReturnInDayMode());
                 }
+            }
+            else
+            {
+                MainScript.m_MainScript.Victory();
             }
         }
     }
