@@ -100,7 +100,7 @@ public class NormalBomb : BougnouxEffects
         else if(notarget)
         {
             rb.MovePosition(transform.position + transform.forward * speed * Time.deltaTime);
-            transform.LookAt(transform.forward);
+            transform.LookAt(transform.position + transform.forward);
         }
 
         

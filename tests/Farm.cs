@@ -1,8 +1,8 @@
-using FormattableString = System.FormattableString;
-using Func = System.Func<bool>;
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -34,7 +34,7 @@ static class Farm
     /// <summary>
     /// Lets the game run until the condition holds, for at most the given seconds.
     /// </summary>
-    public static void Until(Func done, float seconds)
+    public static void Until(Func<bool> done, float seconds)
     {
         for (float waited = 0; waited < seconds && !done(); waited += Time.deltaTime)
         {

@@ -23,9 +23,12 @@ public class PowerTests
     public void WithNoEnnemyTheBombExplodesAfterThreeSeconds()
     {
         Load();
-        Spawn(stock.bougnouxBomb, new Vector3(2, 0, 0));
-        Do("wait 0.1", "click right Bomb", "wait 2.9");
+        Transform bomb = Spawn(stock.bougnouxBomb, new Vector3(8, 0, 8)).transform;
+        Do("wait 0.1", "click right Bomb");
+        Vector3 from = bomb.position, ahead = bomb.forward;
+        Do("wait 2.9");
         Assert.Single(Object.FindObjectsOfType<NormalBomb>());
+        Assert.True(((bomb.position - from).normalized - ahead).magnitude < 0.01f);
         Do("wait 0.2");
         Assert.Empty(Object.FindObjectsOfType<NormalBomb>());
         Assert.Single(All("Explosion"));
