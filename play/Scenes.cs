@@ -28,7 +28,7 @@ public static class Scenes
         BougnouxStateStock stock = main.AddComponent<BougnouxStateStock>();
         Menu();
         mainScript.camera = Camera(new Vector3(0, 30, 0));
-        Make("Ground", new Vector3(0, -1, 0)).AddComponent<BoxCollider>().size = new Vector3(60, 1, 60);
+        Box(Make("Ground", new Vector3(0, -1, 0)), new Vector3(60, 1, 60), false);
 
         // The avatar and its parts.
         GameObject avatar = Make("Avatar", Vector3.zero);
@@ -60,7 +60,7 @@ public static class Scenes
         mainScript.dayFarmMaterial = new Material("FarmDay");
         mainScript.nightFarmMaterial = new Material("FarmNight");
         GameObject door = Make("FarmDoor", new Vector3(0, 0, -7));
-        door.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+        Box(door, new Vector3(2, 2, 1), false);
         door.AddComponent<farmDoor>();
         mainScript.obj_day = Make("DayObjects", Vector3.zero);
         Make("Sun", new Vector3(0, 20, 10), mainScript.obj_day.transform).AddComponent<MeshRenderer>();
@@ -157,10 +157,10 @@ public static class Scenes
         // Scenery: clouds, a gate.
         cloudGene clouds = Make("CloudGenerator", Vector3.zero).AddComponent<cloudGene>();
         clouds.triggerStart = Make("CloudStart", new Vector3(10, 8, 0), clouds.transform, IgnoredLayer);
-        clouds.triggerStart.AddComponent<BoxCollider>().size = new Vector3(1, 1, 10);
+        Box(clouds.triggerStart, new Vector3(1, 1, 10), true);
         clouds.triggerEnd = Make("CloudEnd", new Vector3(-10, 8, 0), clouds.transform, IgnoredLayer);
         clouds.triggerEnd.tag = "TriggerEnd";
-        clouds.triggerEnd.AddComponent<BoxCollider>().size = new Vector3(1, 1, 30);
+        Box(clouds.triggerEnd, new Vector3(1, 1, 30), true);
         clouds.cloudDay = new Material("CloudDay");
         clouds.cloudNight = new Material("CloudNight");
         clouds.SizeMinX = 1;
@@ -170,11 +170,10 @@ public static class Scenes
         clouds.nuage_pref = Make("Cloud", Vector3.zero, prefabs, IgnoredLayer);
         clouds.nuage_pref.AddComponent<Rigidbody>();
         clouds.nuage_pref.AddComponent<MeshRenderer>();
-        clouds.nuage_pref.AddComponent<BoxCollider>().isTrigger = true;
+        Box(clouds.nuage_pref, Vector3.one, true);
         clouds.nuage_pref.AddComponent<cloudMove>();
         GameObject gate = Make("Gate", new Vector3(0, 0, 5), null, IgnoredLayer);
-        gate.AddComponent<BoxCollider>().isTrigger = true;
-        gate.GetComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+        Box(gate, new Vector3(2, 2, 1), true);
         gate.AddComponent<OpenPortillons>().AnimDoor = gate.AddComponent<Animator>();
     }
 
@@ -207,6 +206,13 @@ public static class Scenes
         sphere.radius = radius;
         sphere.isTrigger = trigger;
         return sphere;
+    }
+
+    static void Box(GameObject go, Vector3 size, bool trigger)
+    {
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = size;
+        box.isTrigger = trigger;
     }
 
     static GameObject Berry<T>(string name, Transform prefabs) where T : berry
