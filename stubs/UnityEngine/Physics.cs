@@ -141,8 +141,7 @@ namespace UnityEngine
     {
         static Dictionary<long, (Collider, Collider)> touching = new Dictionary<long, (Collider, Collider)>();
 
-        static IEnumerable<Collider> Colliders() =>
-            GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
+        static Collider[] Colliders() => Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
 
         public static Collider[] OverlapSphere(Vector3 position, float radius) =>
             Colliders().Where(c => (c.Closest(position) - position).magnitude <= radius).ToArray();
@@ -174,12 +173,12 @@ namespace UnityEngine
         /// </summary>
         internal static void Step()
         {
-            foreach (Rigidbody body in GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
             {
                 body.transform.position += body.velocity * Time.deltaTime;
                 body.velocity *= Math.Max(0, 1 - body.drag * Time.deltaTime);
             }
-            Collider[] colliders = Colliders().ToArray();
+            Collider[] colliders = Colliders();
             var now = new Dictionary<long, (Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
             {
