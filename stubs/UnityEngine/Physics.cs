@@ -151,20 +151,20 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
-            Collider nearest = Cast(ray.origin, ray.direction, layerMask, true);
-            hitInfo = new RaycastHit { collider = nearest, distance = nearest ? nearest.Hit(ray.origin, ray.direction.normalized) : 0 };
-            return nearest && hitInfo.distance <= maxDistance;
+            hitInfo = Cast(ray.origin, ray.direction, layerMask, true);
+            return hitInfo.collider && hitInfo.distance <= maxDistance;
         }
 
         /// <summary>
-        /// The nearest collider on the ray whose layer is in the mask.
+        /// The nearest collider on the ray whose layer is in the mask, with its distance.
         /// </summary>
-        internal static Collider Cast(Vector3 origin, Vector3 direction, int layerMask, bool triggers)
+        internal static RaycastHit Cast(Vector3 origin, Vector3 direction, int layerMask, bool triggers)
         {
             direction = direction.normalized;
             return Colliders()
-                .Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && (triggers || !c.isTrigger) && c.Hit(origin, direction) >= 0)
-                .OrderBy(c => c.Hit(origin, direction)).FirstOrDefault();
+                .Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && (triggers || !c.isTrigger))
+                .Select(c => new RaycastHit { collider = c, distance = c.Hit(origin, direction) })
+                .Where(hit => hit.distance >= 0).OrderBy(hit => hit.distance).FirstOrDefault();
         }
 
         /// <summary>
