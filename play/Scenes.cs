@@ -36,7 +36,7 @@ public static class Scenes
         Sphere(avatar, 0.5f, false);
         avatar.AddComponent<Rigidbody>().drag = 10;
         CharacterController controller = avatar.AddComponent<CharacterController>();
-        controller.speed = 250;
+        controller.speed = 5;
         controller.animator = controller.AnimRun = avatar.AddComponent<Animator>();
         mainScript.avatar = avatar;
         mainScript.meshAvatar = Make("AvatarMesh", Vector3.zero, avatar.transform);

@@ -71,9 +71,10 @@ public class BougnouxScript : MonoBehaviour
         {
             alea3Z -= 2;
         }
-        // The follow node is parented to the avatar so it moves with it; Instantiate copies a new
-        // GameObject, which also leaves that source object in the scene.
-        originFollowNode = Instantiate(new GameObject(), new Vector3(MainScript.m_MainScript.avatar.transform.position.x + alea3X, transform.position.y, MainScript.m_MainScript.avatar.transform.position.z + alea3Z), Quaternion.identity, MainScript.m_MainScript.avatar.transform);
+        // The follow node is parented to the avatar so it moves with it.
+        originFollowNode = new GameObject();
+        originFollowNode.transform.position = new Vector3(MainScript.m_MainScript.avatar.transform.position.x + alea3X, transform.position.y, MainScript.m_MainScript.avatar.transform.position.z + alea3Z);
+        originFollowNode.transform.SetParent(MainScript.m_MainScript.avatar.transform);
 
     }
 

@@ -41,8 +41,8 @@ public class CharacterController : MonoBehaviour
             if (Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Vertical") != 0)
             {
             
-                float x = Input.GetAxis("Horizontal") * speed * Time.deltaTime;
-                float y = Input.GetAxis("Vertical") * speed * Time.deltaTime;
+                float x = Input.GetAxis("Horizontal") * speed;
+                float y = Input.GetAxis("Vertical") * speed;
                 
                 // Keeps the vertical velocity so gravity still acts while the input sets the
                 // horizontal movement.

@@ -24,6 +24,7 @@ public class InteractionTrigger : MonoBehaviour
 
     bool isInFarmDoorTrigger;
     bool isHighlighted;
+    Transform highlightedBougnoux;
     GameObject fxHighlighted;
     public GameObject UIFarmPrefab;
 
@@ -78,7 +79,7 @@ public class InteractionTrigger : MonoBehaviour
             }
         }
 
-        if (isInFarmDoorTrigger == true)
+        if (isInFarmDoorTrigger == true && other.gameObject.GetComponent<farmDoor>() != null)
         {
             isInFarmDoorTrigger = false;
             UIFarmPrefab.SetActive(false);
@@ -120,12 +121,15 @@ public class InteractionTrigger : MonoBehaviour
 
             }
 
-            // isHighlighted keeps one effect per hover instead of spawning one every frame. The
-            // day or night prefab is chosen when the hover starts.
+            // isHighlighted keeps one effect per hovered creature instead of spawning one every
+            // frame; moving onto another creature moves it there. The day or night prefab is
+            // chosen when the hover starts.
             if (hit.transform.gameObject.GetComponent<BougnouxScript>())
             {
-                if (!isHighlighted)
+                if (!isHighlighted || highlightedBougnoux != hit.transform)
                 {
+                    Destroy(fxHighlighted);
+                    highlightedBougnoux = hit.transform;
                     isHighlighted = true;
                     if (MainScript.m_MainScript.isInNightMode)
                     {
@@ -146,6 +150,11 @@ public class InteractionTrigger : MonoBehaviour
 
 
 
+       }
+       else
+       {
+           Destroy(fxHighlighted);
+           isHighlighted = false;
        }
 
     }

@@ -80,7 +80,7 @@ public class NormalBomb : BougnouxEffects
 
     private void FixedUpdate()
     {
-        if (isAttackingBomb && !notarget)
+        if (isAttackingBomb && !notarget && targetBomb != null)
         {
             
             // It moves only beyond 1.7 units and explodes inside 1.9, so the band between the two
@@ -97,7 +97,8 @@ public class NormalBomb : BougnouxEffects
             }
         }
 
-        else if(notarget)
+        // With no target, or once its target is destroyed, it walks straight ahead.
+        else if(isAttackingBomb)
         {
             rb.MovePosition(transform.position + transform.forward * speed * Time.deltaTime);
             transform.LookAt(transform.position + transform.forward);
@@ -111,6 +112,13 @@ public class NormalBomb : BougnouxEffects
     /// </summary>
     private void explosion()
     {
+        // Destroy waits for the end of the frame, so a later physics step or the fuse could call
+        // this again before then; the bomb explodes once.
+        if (!isAttackingBomb)
+        {
+            return;
+        }
+        isAttackingBomb = false;
         Instantiate(explosionBougnouxFx, transform.position, Quaternion.identity);
 
             Collider[] hitColliders = Physics.OverlapSphere(transform.position, explosionRadius);

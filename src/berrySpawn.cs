@@ -16,7 +16,8 @@ public class berrySpawn : MonoBehaviour
     private GameObject berryToInstantiate;
 
     /// <summary>
-    /// Start arms the first timer even when a berry already fills the slot.
+    /// Start arms the first timer even when a berry already fills the slot; SpawnBerry then adds
+    /// none.
     /// </summary>
     private void Start()
     {
@@ -57,6 +58,11 @@ public class berrySpawn : MonoBehaviour
     public void SpawnBerry()
     {
         timerStop = false;
+        // A berry still in the slot keeps it; the next empty step starts a new timer.
+        if (slotFull)
+        {
+            return;
+        }
         // The int Range leaves out its upper bound, so this picks 1, 2 or 3 with equal odds.
         int randomTypedBerry = Random.Range(1, 4);
         if(randomTypedBerry == 1)

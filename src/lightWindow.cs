@@ -25,7 +25,8 @@ public class lightWindow : MonoBehaviour
     // Use this for initialization
     void OnEnable()
     {
-        // Each enable starts another loop.
+        // Each enable restarts the loop, which a disabled component keeps running.
+        StopAllCoroutines();
         StartCoroutine(boopLight());
     }
 

@@ -9,8 +9,10 @@ public class CreatureTests
     public void EveryEmptySlotGrowsARandomBerryBetweenTheBushBounds()
     {
         Load();
+        BerryBush bush = Object.FindObjectsOfType<BerryBush>()[0];
+        Spawn(bush.healBerryPrefab, Object.FindObjectsOfType<berrySpawn>()[0].transform.position);
         Do("wait 2.9");
-        Assert.Empty(Object.FindObjectsOfType<berry>());
+        Assert.Single(Object.FindObjectsOfType<berry>());
         Do("wait 3.1");
         berry[] berries = Object.FindObjectsOfType<berry>();
         Assert.Equal(3, berries.Length);
@@ -68,6 +70,7 @@ public class CreatureTests
         Do("wait 0.1");
         Assert.Equal(5, main.bougnouxFollower.Count);
         Assert.Single(Object.FindObjectsOfType<BougnouxNeutral>(), b => !b.isWithPlayer);
+        Assert.Equal(6, All("New Game Object").Length);
     }
 
     [Fact]

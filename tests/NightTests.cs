@@ -30,6 +30,10 @@ public class NightTests
         Do("click left FarmDoor");
         Assert.False(main.isInNightMode);
         Do("move 0 -1 1");
+        GameObject berry = Spawn(Object.FindObjectsOfType<BerryBush>()[0].healBerryPrefab, avatar.transform.position + Vector3.right);
+        Do("wait 0.02");
+        berry.transform.position += 5 * Vector3.right;
+        Do("wait 0.02");
         Assert.True(panel.activeSelf);
         Do("click left FarmDoor");
         Assert.True(main.isInNightMode);

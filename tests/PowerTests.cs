@@ -35,6 +35,21 @@ public class PowerTests
     }
 
     [Fact]
+    public void ABombWhoseEnnemyIsGoneWalksOnToItsFuse()
+    {
+        Load();
+        Transform bomb = Spawn(stock.bougnouxBomb, new Vector3(2, 0, 0)).transform;
+        GameObject ennemy = Spawn(ennemyPrefab, new Vector3(10, 0, 0));
+        Do("wait 0.1", "click right Bomb", "wait 0.5");
+        Object.Destroy(ennemy);
+        Vector3 from = bomb.position;
+        Do("wait 1");
+        Assert.True(Vector3.Distance(bomb.position, from) > 2);
+        Do("wait 1.5");
+        Assert.Single(All("Explosion"));
+    }
+
+    [Fact]
     public void TheHealCreatureGivesLifeAndLeavesItsEffect()
     {
         Load();

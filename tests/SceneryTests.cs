@@ -17,8 +17,11 @@ public class SceneryTests
         Assert.Single(All("HighlightDay"));
         Do("point Ground", "key G");
         Spawn(stock.bougnouxNeutral, new Vector3(3, 0, 3)).GetComponent<BougnouxScript>().canMove = false;
+        Spawn(stock.bougnouxHeal, new Vector3(-3, 0, 3)).GetComponent<BougnouxScript>().canMove = false;
         Do("wait 0.1", "point Bougnoux");
         Assert.NotEmpty(All("HighlightNight"));
+        Do("point Heal", "wait 0.02");
+        Assert.All(All("HighlightNight"), h => Assert.Equal(-3, h.transform.position.x));
         Do("point Ground", "wait 0.02");
         Assert.Empty(All("Highlight"));
     }

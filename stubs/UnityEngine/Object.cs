@@ -261,7 +261,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.transform;
+        public Transform transform => gameObject.destroyed ? throw new MissingReferenceException(name + " has been destroyed") : gameObject.transform;
         public string tag => gameObject.tag;
 
         public override string name
@@ -271,6 +271,13 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
     }
 
     public class Behaviour : Component
@@ -286,6 +293,8 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
+
+        public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this);
     }
 
     /// <summary>
