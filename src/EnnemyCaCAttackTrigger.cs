@@ -22,7 +22,7 @@ public class EnnemyCaCAttackTrigger : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if((bool)other.gameObject.GetComponent<CharacterController>() && canHit)
+        if(other.gameObject.GetComponent<CharacterController>() && canHit)
         {
             PlayerHit(other.gameObject);
         }

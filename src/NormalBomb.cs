@@ -131,7 +131,7 @@ public class NormalBomb : BougnouxEffects
 
             }
 
-            Destroy(this.gameObject.gameObject);
+            Destroy(this.gameObject);
         
 
     }

@@ -8,7 +8,7 @@ public class TriggerMiniBougnouBleu : MonoBehaviour
     public GameObject bougnouxBleuAPoil;
     private void OnTriggerEnter(Collider other)
     {
-        if ((bool)other.gameObject.GetComponent<CharacterController>())
+        if (other.gameObject.GetComponent<CharacterController>())
         {
             Splouch();
         }

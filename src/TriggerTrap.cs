@@ -9,7 +9,7 @@ public class TriggerTrap : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if ((bool)other.gameObject.GetComponent<EnnemyScript>())
+        if (other.gameObject.GetComponent<EnnemyScript>())
         {
             ExplosionTrap();
         }

@@ -85,7 +85,7 @@ public class WaveManager : MonoBehaviour
     IEnumerator waitSpawnNextEnnemy(float delay)
     {
         yield return new WaitForSeconds(delay);
-        GameObject ennemy = (GameObject)Instantiate(actualBurst.ennemies[actualBurst.actualEnnemyInt].ennemy, actualBurst.ennemies[actualBurst.actualEnnemyInt].spawner.transform.position, Quaternion.identity);
+        GameObject ennemy = Instantiate(actualBurst.ennemies[actualBurst.actualEnnemyInt].ennemy, actualBurst.ennemies[actualBurst.actualEnnemyInt].spawner.transform.position, Quaternion.identity);
         ennemyList.Add(ennemy);
 
         if (actualBurst.actualEnnemyInt < (actualBurst.ennemies.Length - 1) )

@@ -40,7 +40,7 @@ public class cloudGene : MonoBehaviour
         // SpawnRangeMin and SpawnRangeMax.
         yield return new WaitForSeconds(timerSpawn);
         timerSpawn = UnityEngine.Random.Range(SpawnRangeMin, SpawnRangeMax);
-        GameObject newcloud = (GameObject)Instantiate(nuage_pref, triggerStart.transform.position, Quaternion.identity);
+        GameObject newcloud = Instantiate(nuage_pref, triggerStart.transform.position, Quaternion.identity);
         // The z offset spans the full box size both ways: size.z 10 gives an offset between -10
         // and 10.
         newcloud.transform.position = new Vector3(triggerStart.transform.position.x, triggerStart.transform.position.y,newcloud.transform.position.z + UnityEngine.Random.Range(-(triggerStart.gameObject.GetComponent<BoxCollider>().size.z), (triggerStart.gameObject.GetComponent<BoxCollider>().size.z)));       

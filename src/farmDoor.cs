@@ -27,11 +27,11 @@ public class farmDoor : MonoBehaviour
                     isHighlighted = true;
                     if (MainScript.m_MainScript.isInNightMode)
                     {
-                        fxHighlighted = (GameObject)Instantiate(MainScript.m_MainScript.fxHighlightObjectNight, hit.transform.position + new Vector3(0.4f, 0, 0.1f), Quaternion.identity);
+                        fxHighlighted = Instantiate(MainScript.m_MainScript.fxHighlightObjectNight, hit.transform.position + new Vector3(0.4f, 0, 0.1f), Quaternion.identity);
                     }
                     else
                     {
-                        fxHighlighted = (GameObject)Instantiate(MainScript.m_MainScript.fxHighlightObjectDay, hit.transform.position + new Vector3(0.4f, 0, 0.1f), Quaternion.identity);
+                        fxHighlighted = Instantiate(MainScript.m_MainScript.fxHighlightObjectDay, hit.transform.position + new Vector3(0.4f, 0, 0.1f), Quaternion.identity);
                     }
                 }
             }
