@@ -22,8 +22,8 @@ public class BougnouxEggs : MonoBehaviour
 
     public void Birth()
     {
-        GameObject birth = Instantiate(MainScript.m_MainScript.GetComponent<BougnouxStateStock>().bougnouxNeutral,transform.position, Quaternion.identity);
-        GameObject a=Instantiate(destroyedVersion, transform.position, transform.rotation);
+        Instantiate(MainScript.m_MainScript.GetComponent<BougnouxStateStock>().bougnouxNeutral,transform.position, Quaternion.identity);
+        Instantiate(destroyedVersion, transform.position, transform.rotation);
         // DestroyImmediate with true may also destroy assets, so this must only ever run on a
         // scene instance.
         DestroyImmediate(gameObject,true);

@@ -49,7 +49,7 @@ public class SpawninEggs : MonoBehaviour
     {
         timerStop = true;
         yield return new WaitForSeconds(time);
-        GameObject egg = Instantiate(newEgg, this.transform.position, this.transform.rotation);
+        Instantiate(newEgg, this.transform.position, this.transform.rotation);
         timerStop = false;
     }
 }
