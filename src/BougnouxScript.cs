@@ -42,38 +42,38 @@ public class BougnouxScript : MonoBehaviour
 
         // Random offset from the avatar on each axis; values between -1 and 1 are pushed out by 2
         // so the creature stands apart from the avatar.
-        float alea3X = Random.Range(-rangeFollowNode, rangeFollowNode);
+        float offsetX = Random.Range(-rangeFollowNode, rangeFollowNode);
         
-        float alea3Z = Random.Range(-rangeFollowNode, rangeFollowNode);
+        float offsetZ = Random.Range(-rangeFollowNode, rangeFollowNode);
 
 
         // Worked case: 0.4 becomes 2.4 and -0.3 becomes -2.3, so every offset ends up at least 1
         // from zero.
-        if (alea3X > 0 && alea3X < 1)
+        if (offsetX > 0 && offsetX < 1)
         {
-            alea3X += 2;
+            offsetX += 2;
         }
 
-        else if (alea3X <= 0 && alea3X > -1)
+        else if (offsetX <= 0 && offsetX > -1)
         {
-            alea3X -= 2;
+            offsetX -= 2;
         }
 
 
 
 
-        if (alea3Z > 0 && alea3Z < 1)
+        if (offsetZ > 0 && offsetZ < 1)
         {
-            alea3Z += 2;
+            offsetZ += 2;
         }
 
-        else if (alea3Z <= 0 && alea3Z > -1)
+        else if (offsetZ <= 0 && offsetZ > -1)
         {
-            alea3Z -= 2;
+            offsetZ -= 2;
         }
         // The follow node is parented to the avatar so it moves with it.
         originFollowNode = new GameObject();
-        originFollowNode.transform.position = new Vector3(MainScript.m_MainScript.avatar.transform.position.x + alea3X, transform.position.y, MainScript.m_MainScript.avatar.transform.position.z + alea3Z);
+        originFollowNode.transform.position = new Vector3(MainScript.m_MainScript.avatar.transform.position.x + offsetX, transform.position.y, MainScript.m_MainScript.avatar.transform.position.z + offsetZ);
         originFollowNode.transform.SetParent(MainScript.m_MainScript.avatar.transform);
 
     }

@@ -182,13 +182,13 @@ public class InteractionTrigger : MonoBehaviour
     /// </summary>
     void BerryEaten(GameObject bougnoux)
     {
-        bool b = false;
+        bool berryAccepted = false;
 
         if (bougnoux.GetComponent<NormalBomb>())
         {
             if (berryHold.GetComponent<berryBomb>())
             {
-                b = true;
+                berryAccepted = true;
             }
             else
             {
@@ -199,7 +199,7 @@ public class InteractionTrigger : MonoBehaviour
         {
             if (berryHold.GetComponent<berryHeal>())
             {
-                b = true;
+                berryAccepted = true;
             }
             else
             {
@@ -210,7 +210,7 @@ public class InteractionTrigger : MonoBehaviour
         {
             if (berryHold.GetComponent<berryTrap>())
             {
-                b = true;
+                berryAccepted = true;
             }
             else
             {
@@ -219,7 +219,7 @@ public class InteractionTrigger : MonoBehaviour
         }
         else if(bougnoux.GetComponent<BougnouxNeutral>())
         {
-            b = true;
+            berryAccepted = true;
         }
         else if(bougnoux.GetComponent<BougnouxUltimate>())
         {
@@ -227,7 +227,7 @@ public class InteractionTrigger : MonoBehaviour
         }
 
 
-        if (b)
+        if (berryAccepted)
         {
             isHoldingObject = false;
             berrysInTrigger.Remove(berryHold);

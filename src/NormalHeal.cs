@@ -11,10 +11,10 @@ public class NormalHeal : BougnouxEffects
     {
         // changeLifePoint caps life at maxLife, so the heal can never push life past the maximum.
         MainScript.m_MainScript.avatar.GetComponent<CharacterController>().changeLifePoint(healthRestauration);
-        GameObject a=Instantiate(MainScript.m_MainScript.fxHealBougnoux, MainScript.m_MainScript.avatar.transform.position+ new Vector3(0,0.9f,0), Quaternion.identity);
+        GameObject fxHeal=Instantiate(MainScript.m_MainScript.fxHealBougnoux, MainScript.m_MainScript.avatar.transform.position+ new Vector3(0,0.9f,0), Quaternion.identity);
         // The effect is parented to the avatar, 0.9 units above its origin, so it moves along with
         // it.
-        a.transform.SetParent(MainScript.m_MainScript.avatar.transform);
+        fxHeal.transform.SetParent(MainScript.m_MainScript.avatar.transform);
         Destroy(this.gameObject);
     }
 }

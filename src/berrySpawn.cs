@@ -80,9 +80,9 @@ public class berrySpawn : MonoBehaviour
             berryToInstantiate = bushObject.healBerryPrefab;
         }
 
-        GameObject bush = Instantiate(berryToInstantiate, transform.position, Quaternion.identity);
+        GameObject newBerry = Instantiate(berryToInstantiate, transform.position, Quaternion.identity);
         // Each spawned berry is also added to the main script's list of berries.
-        MainScript.m_MainScript.actualBerrys.Add(bush);
+        MainScript.m_MainScript.actualBerrys.Add(newBerry);
     }
 
 
